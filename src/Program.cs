@@ -21,7 +21,7 @@ namespace LotteryGenerator
                 Console.WriteLine("2: 01～49隨機7個號碼(第7個為特別號)");
                 Console.WriteLine("3: 01～39隨機5個號碼");
                 Console.WriteLine("4: 01～39隨機 X 個號碼（X = 2,3,4）");
-                Console.WriteLine("5: 01～39隨機 X 個號碼（X = 2,3,4）");
+                Console.WriteLine("5: 01～49隨機 X 個號碼（X = 2,3,4）");
                 Console.WriteLine("6: 0～9隨機3個號碼(可重複)");
                 Console.WriteLine("7: 0～9隨機4個號碼(可重複)");
                 Console.WriteLine("8: 01～80隨機20個號碼＋特別號＆檢查大小及單雙");
@@ -183,7 +183,7 @@ namespace LotteryGenerator
                 return;
             }
             
-            var numbers = GenerateUniqueNumbers(1, 39, count);
+            var numbers = GenerateUniqueNumbers(1, 49, count);
             numbers.Sort();
             
             Console.WriteLine("");
@@ -227,10 +227,10 @@ namespace LotteryGenerator
 
         private static void RunCase8()
         {
-            var allNumbers = GenerateUniqueNumbers(1, 80, 20);
+            var allNumbers = GenerateUniqueNumbers(1, 80, 21);
             
-            // The special number is picked from the 20 drawn numbers and then removed. That leaves
-            // 19 regular numbers, never 20, and the hints below count only those 19.
+            // The special number is picked from the 21 drawn numbers and then removed. That leaves
+            // 20 regular numbers, and the hints below count only those 20.
             int specialIndex = random.Next(0, allNumbers.Count);
             int specialNumber = allNumbers[specialIndex];
             allNumbers.RemoveAt(specialIndex);
@@ -243,13 +243,13 @@ namespace LotteryGenerator
             
             // 檢查大小及單雙
             int smallCount = allNumbers.Count(n => n >= 1 && n <= 40);
-            // Every drawn number lies in 1 to 80, so small and big together always total 19.
+            // Every drawn number lies in 1 to 80, so small and big together always total 20.
             int bigCount = allNumbers.Count(n => n >= 41 && n <= 80);
             int oddCount = allNumbers.Count(n => n % 2 == 1);
             int evenCount = allNumbers.Count(n => n % 2 == 0);
             
-            // With 19 numbers, a threshold of 13 means "小" and "大" can never both print, since 13
-            // + 13 > 19. The same holds for "單" and "雙". Often none of the four prints at all.
+            // With 20 numbers, a threshold of 13 means "小" and "大" can never both print, since 13
+            // + 13 > 20. The same holds for "單" and "雙". Often none of the four prints at all.
             if (smallCount >= 13)
                 Console.WriteLine("提示：小");
             if (bigCount >= 13)

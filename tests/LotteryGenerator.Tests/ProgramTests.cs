@@ -68,15 +68,15 @@ namespace LotteryGenerator.Tests
         }
 
         [Theory]
-        [InlineData("4", "39樂合彩")]
-        [InlineData("5", "49樂合彩")]
-        public void Options4And5PrintTheTypedCountFrom39(string choice, string title)
+        [InlineData("4", "39樂合彩", 39)]
+        [InlineData("5", "49樂合彩", 49)]
+        public void Options4And5PrintTheTypedCountFromTheirRange(string choice, string title, int max)
         {
             var output = Run(Repeat($"{choice}\n2\n{choice}\n3\n{choice}\n4"));
             Assert.Equal(3 * Draws, output.Count(l => l == title));
             var picks = Picks(output, "號碼：");
-            for (int i = 0; i < picks.Length; i++)
-                AssertDraw(picks[i], 2 + i % 3, 1, 39);
+            var numbers = picks.SelectMany((p, i) => AssertDraw(p, 2 + i % 3, 1, max)).ToArray();
+            Assert.Contains(numbers, n => n > max - 10);
         }
 
         [Theory]
@@ -105,7 +105,7 @@ namespace LotteryGenerator.Tests
         }
 
         [Fact]
-        public void Option8PrintsNineteenFrom80ASpecialAndTheHintsThatReach13()
+        public void Option8PrintsTwentyFrom80ASpecialAndTheHintsThatReach13()
         {
             var output = Run(Repeat("8"));
             Assert.Equal(Draws, output.Count(l => l == "BINGO BINGO賓果賓果"));
@@ -114,7 +114,7 @@ namespace LotteryGenerator.Tests
                 if (!output[i].StartsWith("號碼："))
                     continue;
                 var parts = output[i].Substring("號碼：".Length).Split(" | 特別號：");
-                var numbers = AssertDraw(parts[0].Split(' '), 19, 1, 80);
+                var numbers = AssertDraw(parts[0].Split(' '), 20, 1, 80);
                 int special = AssertDraw(new[] { parts[1] }, 1, 1, 80)[0];
                 Assert.DoesNotContain(special, numbers);
 
